@@ -1,12 +1,4 @@
 using UnityEngine;
-public enum PLANE_STATE
-{
-    FLOOR,FLY,CRASH
-}
-public enum PLANE_HEIGHT_STATE
-{
-    GROUND,READY,LOW_AIR,HEIGHT_AIR
-}
 public class AirPlane : MonoBehaviour
 {
     public static AirPlane Instance;
