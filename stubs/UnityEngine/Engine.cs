@@ -42,8 +42,11 @@ namespace UnityEngine
             Time.timeScale = 1;
         }
 
-        /// <summary>One frame: pending Starts, every Update, the due Invokes, then a scene change if one was asked for.</summary>
-        public static void Frame()
+        /// <summary>
+        /// One frame: pending Starts, the player's input (as the event system hands it on in its update), every
+        /// Update, the due Invokes, then a scene change if one was asked for.
+        /// </summary>
+        public static void Frame(Action input = null)
         {
             time += Time.deltaTime;
             var behaviours = objects.ToArray().SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
@@ -53,6 +56,7 @@ namespace UnityEngine
                     b.started = true;
                     Call(b, "Start");
                 }
+            input?.Invoke();
             foreach (var b in behaviours)
                 if (b.started && Live(b))
                     Call(b, "Update");

@@ -23,6 +23,7 @@ namespace UnityEngine
         public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Instantiate(original as GameObject);
+        public static T[] FindObjectsOfType<T>() => Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
     }
 
