@@ -47,7 +47,7 @@ public static partial class Game
     static void MainScene()
     {
         var main = Obj("Main").AddComponent<Main>();
-        var languages = Ui("LanguagePanel", null, false);
+        var languages = main.language_panel = Ui("LanguagePanel", null, false);
         Button("Chinese", languages.transform, () => main.ChooseLanguage(true));
         Button("English", languages.transform, () => main.ChooseLanguage(false));
         var title = Ui("Title").AddComponent<Language>();

@@ -211,6 +211,7 @@ public class AirPlane : MonoBehaviour
                 }
                 else
                 {
+                    CancelInvoke("TakeOff");
                     plane_height_state = PLANE_HEIGHT_STATE.GROUND;
                 }
                 break;

@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 public class Main : MonoBehaviour
 {
     AsyncOperation async;
+    public GameObject language_panel;
     void Start()
     {
         // The next scene loads in the background but stays held until Btn_Start releases
@@ -23,7 +24,7 @@ public class Main : MonoBehaviour
 
     public void OpenLanguage()
     {
-
+        language_panel.SetActive(true);
     }
 
     public void ChooseLanguage(bool is_CN)
@@ -40,6 +41,7 @@ public class Main : MonoBehaviour
     public void Btn_Exit()
     {
         SDK.GameExit();
+        AndroidTool.single.Quit();
     }
 
     public void Btn_MoreGame()
