@@ -97,7 +97,10 @@ public static partial class Game
                 if (command == "release")
                     Touch<IEndDragHandler>(control, at, h => h.OnEndDrag);
                 else if (name == "view")
+                {
                     Drag(control, at, new Vector3(at.x + float.Parse(args[1]), at.y, 0));
+                    Touch<IEndDragHandler>(control, at, h => h.OnEndDrag);
+                }
                 else if (name == "height")
                     Drag(control, at, new Vector3(at.x, at.y + (args[1] == "up" ? 50 : -50), 0));
                 else
@@ -106,8 +109,6 @@ public static partial class Game
                     var to = at + new Vector3(float.Parse(args[1]), float.Parse(args[2]), 0) * radius;
                     Drag(control, to, to);
                 }
-                if (name == "view")
-                    Touch<IEndDragHandler>(control, at, h => h.OnEndDrag);
                 return "";
             case "hit":
             case "enter":
