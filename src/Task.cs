@@ -29,7 +29,8 @@ public class Task : MonoBehaviour {
         Title_text.text = Common.Cur_Lv.ToString();
 
         //填充星星
-        Star.gameObject.SetActive(false);
+        for (int i = 0; i < Star.childCount; i++)
+            Star.GetChild(i).GetChild(0).gameObject.SetActive(false);
         int nunStar = Common.Get_Level_Star_Num(Common.Cur_Lv - 1);
         // Star child i lights up the i-th star; the stored count must not exceed the number of
         // star children.

@@ -109,6 +109,21 @@ public class JobTests : GameTest
         Assert.Equal(Common.Task_Mission_text[2], Text("Mission"));
         Do("tap CloseTask");
         Assert.False(Find("task_panel"));
+
+        // The stars show, lit as saved for that level, with none left over from the last one.
+        Common.Save_Level_Star_Num(2, 2);
+        int Lit()
+        {
+            int lit = 0;
+            for (int i = 0; i < Find("Star").transform.childCount; i++)
+                if (Find("Star").transform.GetChild(i).GetChild(0).gameObject.activeSelf)
+                    lit++;
+            return lit;
+        }
+        Do("tap Lv3");
+        Assert.Equal(2, Lit());
+        Do("tap CloseTask", "tap Lv1");
+        Assert.Equal(0, Lit());
     }
 
     [Fact]
