@@ -115,8 +115,9 @@ public class JobTests : GameTest
         int Lit()
         {
             int lit = 0;
-            for (int i = 0; i < Find("Star").transform.childCount; i++)
-                if (Find("Star").transform.GetChild(i).GetChild(0).gameObject.activeSelf)
+            var star = Find("Star").transform;
+            for (int i = 0; i < star.childCount; i++)
+                if (star.GetChild(i).GetChild(0).gameObject.activeSelf)
                     lit++;
             return lit;
         }
