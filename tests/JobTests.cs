@@ -3,11 +3,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job in the list of jobs, played the way a player reaches it.</summary>
+/// <summary>One test for each of the game's jobs, played the way a player reaches it.</summary>
 public class JobTests : GameTest
 {
     [Fact]
-    public void Job01_BootKeepsTheAudioManagerAndGoesToTheMainMenuWithMusic()
+    public void BootKeepsTheAudioManagerAndGoesToTheMainMenuWithMusic()
     {
         Assert.Equal("Main", Scene);
         Assert.True(Find("AudioMgr"));
@@ -15,14 +15,14 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job02_StartOpensTheAircraftChoice()
+    public void StartOpensTheAircraftChoice()
     {
         Do("tap Start");
         Assert.Equal("SlelectAirPlane", Scene);
     }
 
     [Fact]
-    public void Job03_EnglishIsFollowedByMenuTaskTutorialAndResult()
+    public void EnglishIsFollowedByMenuTaskTutorialAndResult()
     {
         Do("tap Language", "tap English");
         var title = Find("Title").transform;
@@ -36,14 +36,14 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job04_MenuButtonsAreHandedToTheActivity()
+    public void MenuButtonsAreHandedToTheActivity()
     {
         Do("tap MoreGame", "tap KeFu", "tap YinSi", "tap Exit");
         Assert.Equal(new[] { "MoreGame()", "KeFu()", "YinSi()", "Quit()" }, AndroidJavaObject.calls);
     }
 
     [Fact]
-    public void Job05_BrowsingWrapsAroundAndShowsTheLock()
+    public void BrowsingWrapsAroundAndShowsTheLock()
     {
         Do("tap Start", "tap Left");
         Assert.Equal(2, Common.Cur_AirPlane_Index);
@@ -60,7 +60,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job06_AnUnlockedAircraftGoesOnWithAnInterstitial()
+    public void AnUnlockedAircraftGoesOnWithAnInterstitial()
     {
         Do("tap Start", "tap Choose");
         Assert.Equal("SelectLv", Scene);
@@ -68,7 +68,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job06_ALockedAircraftGoesOnOnlyWhenTheVideoWasWatched()
+    public void ALockedAircraftGoesOnOnlyWhenTheVideoWasWatched()
     {
         Do("tap Start", "tap Plane2", "tap Choose", "wait 1");
         Assert.Equal("SlelectAirPlane", Scene);
@@ -79,7 +79,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_ModesLevelListBackAndFreeModeBehindAVideo()
+    public void ModesLevelListBackAndFreeModeBehindAVideo()
     {
         Do("tap Start", "tap Choose", "tap Back");
         Assert.Equal("Main", Scene);
@@ -102,7 +102,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job08_TheTaskPanelShowsTheLevelAndItsMission()
+    public void TheTaskPanelShowsTheLevelAndItsMission()
     {
         Do("tap Start", "tap Choose", "tap LevelMode", "tap Lv3");
         Assert.Equal("3", Text("Title"));
@@ -128,7 +128,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job09_ALockedLevelOpensAfterTheVideoAtItsStart()
+    public void ALockedLevelOpensAfterTheVideoAtItsStart()
     {
         Do("tap Start", "tap Choose", "tap LevelMode", "tap Lv3", "tap StartGame", "wait 1");
         Assert.Equal("SelectLv", Scene);
@@ -141,7 +141,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job10_TakeOffClimbTurnAndGroundDistance()
+    public void TakeOffClimbTurnAndGroundDistance()
     {
         StartLevel(1);
         var rotor = Plane.transform.GetChild(0).GetChild(0);
@@ -160,7 +160,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job11_ViewsTurnAndTheMenuCameraAndRingsAnimate()
+    public void ViewsTurnAndTheMenuCameraAndRingsAnimate()
     {
         Do("wait 1");
         Assert.Equal(5, Find("MenuCamera").transform.localEulerAngles.y, 0);
@@ -180,7 +180,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job12_FlyTheRoutePickUpThePassengerAndLand()
+    public void FlyTheRoutePickUpThePassengerAndLand()
     {
         StartLevel(1);
         Do("wait 36", "enter Gate2");
@@ -210,7 +210,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job13_AnObstacleLosesTheLevel()
+    public void AnObstacleLosesTheLevel()
     {
         StartLevel(1);
         Do("hit Mountain");
@@ -220,7 +220,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job14_WinPanelAfterOneAndAHalfSecondsThenContinue()
+    public void WinPanelAfterOneAndAHalfSecondsThenContinue()
     {
         StartLevel(1);
         Do(Route);
@@ -240,7 +240,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15_PauseResumeRetryHome()
+    public void PauseResumeRetryHome()
     {
         StartLevel(1);
         Do("drag height up", "wait 2", "tap Pause");
@@ -261,7 +261,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job16_TheTutorialShowsItsTipsThenTheRoute()
+    public void TheTutorialShowsItsTipsThenTheRoute()
     {
         StartLevel(1);
         Assert.StartsWith("新晋飞行员", Text("Tips"));
@@ -279,7 +279,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job17_AWatchedVideoRunsTheCallbackWaitingForItsType()
+    public void AWatchedVideoRunsTheCallbackWaitingForItsType()
     {
         int runs = 0;
         AndroidTool.single.CallAdEvent(AndroidToolEnum.Level, () => runs++);
@@ -291,7 +291,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job18_UnlocksOutlastARestart()
+    public void UnlocksOutlastARestart()
     {
         var saves = Path.GetTempFileName();
         Restart(saves);
