@@ -57,14 +57,14 @@ public class SeletAirManager : MonoBehaviour {
         {
             print("观看视频解锁飞机");
             // Watching the ad saves the unlock for this aircraft and then enters level selection.
-            AndroidTool.single.CallAdEvent(AndroidToolEnum.UnLockAirPlane, UnlockFreedom);
+            AndroidTool.single.CallAdEvent(AndroidToolEnum.UnLockAirPlane, UnlockAirPlane);
         }
 
        
 
         
     }
-    public void UnlockFreedom()
+    public void UnlockAirPlane()
     {
         Common.Save_AirPlane_Lock(Common.Cur_AirPlane_Index + 1);
         asyn.allowSceneActivation = true;
